@@ -1,6 +1,4 @@
 using AutoMapper;
-using Core.Interface;
-using Core.Util;
 using codBizNameT.Domain;
 using codBizNameT.Domain.DTOs;
 using codBizNameT.Interface.Repository;

@@ -2,13 +2,14 @@ using System;
 using MyLibrary;
 using Core.Repository;
 using codBizNameT.Domain;
+using codBizNameT.Interface.Repository;
 
 namespace codBizNameT.Repository
 {
     /// <summary>
     /// Supplies the SQL text for codBizName; parameters are named after the table's columns.
     /// </summary>
-    public class codBizNameRepository : GenericADORepository<codBizName>, IDisposable 
+    public class codBizNameRepository : GenericADORepository<codBizName>, IcodBizNameRepository, IDisposable 
     {
         public codBizNameRepository(String pConnectionString, String pProviderName)
             : base(pConnectionString, pProviderName)

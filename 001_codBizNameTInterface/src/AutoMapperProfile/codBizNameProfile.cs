@@ -5,15 +5,18 @@ using codBizNameT.Domain.DTOs;
 
 namespace codBizNameT.Interface.AutoMapperProfile
 {
+    /// <summary>
+    /// Maps codBizName and codBizNameDTO both ways, so each direction needs its own map.
+    /// </summary>
     public class codBizNameProfile : Profile
     {
-        protected override void Configure()
+        public codBizNameProfile()
         {
             // Maps both directions so records and DTOs convert either way; each direction needs
             // its own CreateMap.
-            Mapper.CreateMap<codBizName, codBizNameDTO>();
+            CreateMap<codBizName, codBizNameDTO>();
 
-            Mapper.CreateMap<codBizNameDTO, codBizName>();
+            CreateMap<codBizNameDTO, codBizName>();
         }
     }
 }

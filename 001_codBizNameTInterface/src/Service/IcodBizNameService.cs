@@ -1,4 +1,3 @@
-using core._00_Domain.Common;
 using codBizNameT.Domain;
 using codBizNameT.Domain.DTOs;
 
