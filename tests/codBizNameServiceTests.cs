@@ -26,6 +26,7 @@ namespace codBizNameT.Tests
         }
 
         [Theory]
+        [InlineData(null)]
         [InlineData("")]
         public void NewData_And_EditData_WithoutBizCode_ThrowTheCheckMessage_AndWriteNothing(string pBizCode)
         {

@@ -132,9 +132,8 @@ namespace codBizNameT.Service
                     string _sMessage = string.Empty;
                     Int32 _iNo = 1;
 
-                    // Calling ToString on a null BizCode throws NullReferenceException before any
-                    // message is built.
-                    if (string.IsNullOrEmpty(pDataModel.BizCode.ToString()))
+                    // A null or empty BizCode both get the message below.
+                    if (string.IsNullOrEmpty(pDataModel.BizCode))
                     {
                         // Messages are numbered and separated by newlines, so both failures are
                         // reported together in one exception.
