@@ -63,16 +63,16 @@ namespace Core.Repository
             using (DbCommand _command = CreateCommand(_connection, pSQL, pEntity))
             using (DbDataReader _reader = _command.ExecuteReader())
             {
+                PropertyInfo[] _properties = Enumerable.Range(0, _reader.FieldCount).Select(i => typeof(T).GetProperty(_reader.GetName(i))).ToArray();
                 while (_reader.Read())
                 {
                     T _item = new T();
-                    for (int i = 0; i < _reader.FieldCount; i++)
+                    for (int i = 0; i < _properties.Length; i++)
                     {
-                        PropertyInfo _property = typeof(T).GetProperty(_reader.GetName(i));
-                        if (_property != null && !_reader.IsDBNull(i))
+                        if (_properties[i] != null && !_reader.IsDBNull(i))
                         {
-                            Type _type = Nullable.GetUnderlyingType(_property.PropertyType) ?? _property.PropertyType;
-                            _property.SetValue(_item, Convert.ChangeType(_reader.GetValue(i), _type, CultureInfo.InvariantCulture));
+                            Type _type = Nullable.GetUnderlyingType(_properties[i].PropertyType) ?? _properties[i].PropertyType;
+                            _properties[i].SetValue(_item, Convert.ChangeType(_reader.GetValue(i), _type, CultureInfo.InvariantCulture));
                         }
                     }
                     _lstResult.Add(_item);
