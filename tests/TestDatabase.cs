@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using codBizNameT.Domain.DTOs;
 using codBizNameT.Example;
 using codBizNameT.Repository;
@@ -26,6 +28,11 @@ namespace codBizNameT.Tests
         public static codBizNameDTO Row(string pBizCode, int pcodCodeVer, string pBizName = null)
         {
             return new codBizNameDTO { BizCode = pBizCode, codCodeVer = pcodCodeVer, BizName = pBizName };
+        }
+
+        public static IEnumerable<string> Keys(IEnumerable<codBizNameDTO> pRows)
+        {
+            return pRows.Select(r => r.BizCode + "/" + r.codCodeVer);
         }
     }
 }

@@ -58,8 +58,8 @@ namespace codBizNameT.Tests
             IEnumerable<codBizNameDTO> _page = _service.SelectDataWithSearchByPage(new Dictionary<string, string> { { "BizName", "O'Neil" } }, 1, 2, out _iTotal);
 
             Assert.Equal(3, _iTotal);
-            Assert.Equal(new[] { "B01/1" }, _page.Select(r => r.BizCode + "/" + r.codCodeVer));
-            Assert.Equal(new[] { "A01/1", "B01/2" }, _service.SelectDataWithSearchByPage(new Dictionary<string, string> { { "BizName", "O'Neil" } }, 0, 2, out _iTotal).Select(r => r.BizCode + "/" + r.codCodeVer));
+            Assert.Equal(new[] { "B01/1" }, Keys(_page));
+            Assert.Equal(new[] { "A01/1", "B01/2" }, Keys(_service.SelectDataWithSearchByPage(new Dictionary<string, string> { { "BizName", "O'Neil" } }, 0, 2, out _iTotal)));
         }
 
         [Fact]
@@ -78,7 +78,7 @@ namespace codBizNameT.Tests
         {
             codBizNameService _service = NewService(Row("B01", 1), Row("B01", 2), Row("C01", 1));
 
-            Assert.Equal(new[] { "B01/1", "B01/2", "C01/1" }, _service.SelectAllData().Select(r => r.BizCode + "/" + r.codCodeVer));
+            Assert.Equal(new[] { "B01/1", "B01/2", "C01/1" }, Keys(_service.SelectAllData()));
         }
 
         [Fact]
@@ -89,7 +89,7 @@ namespace codBizNameT.Tests
             Assert.Equal(1, _service.DeleteDataByKeys("B01", 2));
             Assert.Throws<ArgumentNullException>(() => _service.DeleteDataByKeys("", 1));
 
-            Assert.Equal(new[] { "B01/1", "C01/2" }, ((codBizNameService)_service).SelectAllData().Select(r => r.BizCode + "/" + r.codCodeVer));
+            Assert.Equal(new[] { "B01/1", "C01/2" }, Keys(((codBizNameService)_service).SelectAllData()));
         }
     }
 }
