@@ -5,7 +5,6 @@ using System.IO;
 using AutoMapper;
 using codBizNameT.Domain.DTOs;
 using codBizNameT.Interface.AutoMapperProfile;
-using codBizNameT.Interface.Service;
 using codBizNameT.Repository;
 using codBizNameT.Service;
 using Stubs;
@@ -28,8 +27,7 @@ namespace codBizNameT.Example
             Print("SelectDataWithSearchByPage BizName~Bakery, page 0 of size 1", _service.SelectDataWithSearchByPage(new Dictionary<string, string> { { "BizName", "Bakery" } }, 0, 1, out _iTotal));
             Console.WriteLine("  total: " + _iTotal);
             Print("SelectAllData", _service.SelectAllData());
-            IcodBizNameService _iService = _service;
-            Console.WriteLine("DeleteDataByKeys B01/2: " + _iService.DeleteDataByKeys("B01", 2));
+            Console.WriteLine("DeleteDataByKeys B01/2: " + _service.DeleteDataByKeys("B01", 2));
             Print("SelectAllData", _service.SelectAllData());
         }
 

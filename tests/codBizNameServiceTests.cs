@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using codBizNameT.Domain.DTOs;
-using codBizNameT.Interface.Service;
 using codBizNameT.Service;
 using Xunit;
 using static codBizNameT.Tests.TestDatabase;
@@ -84,12 +83,12 @@ namespace codBizNameT.Tests
         [Fact]
         public void DeleteDataByKeys_RemovesOnlyTheRowWithBothKeys_AndNeedsABizCode()
         {
-            IcodBizNameService _service = NewService(Row("B01", 1), Row("B01", 2), Row("C01", 2));
+            codBizNameService _service = NewService(Row("B01", 1), Row("B01", 2), Row("C01", 2));
 
             Assert.Equal(1, _service.DeleteDataByKeys("B01", 2));
             Assert.Throws<ArgumentNullException>(() => _service.DeleteDataByKeys("", 1));
 
-            Assert.Equal(new[] { "B01/1", "C01/2" }, Keys(((codBizNameService)_service).SelectAllData()));
+            Assert.Equal(new[] { "B01/1", "C01/2" }, Keys(_service.SelectAllData()));
         }
     }
 }
